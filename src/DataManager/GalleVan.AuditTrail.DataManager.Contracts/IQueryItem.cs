@@ -1,0 +1,7 @@
+namespace GalleVan.AuditTrail.DataManager.Contracts
+{
+    public interface IQueryItem
+    {
+        string FieldName { get; set; }
+    }
+}

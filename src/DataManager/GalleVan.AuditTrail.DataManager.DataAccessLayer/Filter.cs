@@ -1,0 +1,7 @@
+namespace GalleVan.AuditTrail.DataManager.DataAccessLayer
+{
+    public abstract class Filter
+    {
+        public string ColumnName { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GalleVan.AuditTrail.Domain.Contracts
+{
+    public interface IAuditTrailUser
+    {
+        string Id { get; set; }
+        string UserLogin { get; set; }
+        string FullName { get; set; }
+    }
+}
