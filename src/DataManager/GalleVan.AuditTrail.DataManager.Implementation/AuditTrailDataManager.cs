@@ -175,7 +175,7 @@ namespace GalleVan.AuditTrail.DataManager.Implementation
                 Log.Debug("GetDiffLogData() called");
                 var auditTrailDataAccess = new AuditTrailDataAccess();
                 var logDiffDataInfo = DomainFactory.Create<ILogDiffData>();
-                DomainContractAdaptor.PopulateLogDiffData(((IAuditTrailDataAccess)auditTrailDataAccess).GetDiffLogData(auditTrailLogId),
+                DomainContractAdaptor.PopulateLogDiffData(auditTrailDataAccess.GetDiffLogData(auditTrailLogId),
                     logDiffDataInfo);
                 return logDiffDataInfo;
             }
