@@ -145,9 +145,7 @@ namespace GalleVan.AuditTrail.DataManager.Implementation
                         ToValue = dateQueryItem.To
                     };
                 }
-                var task = Task.Run(() => auditTrailDataAccess.GetDistinctColumnValues(columnName, daoFilter) );
-                await task;
-                return task.Result;
+                return await Task.Run(() => auditTrailDataAccess.GetDistinctColumnValues(columnName, daoFilter));
             }
             catch (Exception e)
             {
